@@ -101,7 +101,7 @@ namespace Caja_negra
 			TIR = calcular_IRR(ahorro_energetico, coste);
 
 			//escritura para gnuplot
-			System.IO.StreamWriter file = new System.IO.StreamWriter(".\\consumption.dat",false);
+			System.IO.StreamWriter file = new System.IO.StreamWriter("./consumption.dat",false);
 			String title = "Load	Power";
 			String data="";
 			file.WriteLine(" ");

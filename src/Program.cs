@@ -11,6 +11,7 @@ namespace Caja_negra
 	/// </summary>
 	static void Main(string[] datos)
 	{
+		System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("es-ES");
 		Objetivos calcula_f = new Objetivos();
 		Dictionary<string,double> var_dec = new Dictionary<string,double>();
 		Dictionary<string,double> objetivos = new Dictionary<string,double>();
@@ -49,7 +50,7 @@ namespace Caja_negra
 	{
 		// Fixed relative path, so the file lands in the current working directory, not beside the
 		// input file.
-		string datos_salida = ".\\objectives_constraints.dat";
+		string datos_salida = "./objectives_constraints.dat";
 		
 		string dato;
 		string valor = "";
@@ -102,8 +103,7 @@ namespace Caja_negra
 			StreamReader fs = new StreamReader(fichero);
 			
 			dato=fs.ReadLine();
-			// The reverse swap assumes a culture whose decimal separator is a comma; under a dot
-			// culture a value like 1.5 would parse as 15.
+			// The reverse swap relies on the comma-decimal culture that Main sets.
 			valor = dato.Replace('.',',');
 			var_dec.Add("Q-TMV-1",Convert.ToDouble(valor));
 			
