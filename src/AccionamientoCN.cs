@@ -24,8 +24,8 @@ namespace Caja_negra
 			p_reactiva_gorro=0.0;
 		}
 		/// <summary>
-		/// Copies scalar fields but shares the same power dictionaries, so inicializar on a clone
-		/// also clears the original's dictionaries.
+		/// Copies scalar fields and the power dictionaries, so the clone can be reset or
+		/// recomputed without touching the original.
 		/// </summary>
 		public AccionamientoCN clone()
 		{
@@ -35,8 +35,8 @@ namespace Caja_negra
 			nu.setTrafoLV(trafoLV);
 			nu.setIsMV(isMV);
 			nu.setCargaFunciona(cargafunciona);
-			nu.setP_activa(p_activa);
-			nu.setP_reactiva(p_reactiva);
+			nu.setP_activa(new Dictionary<double,double>(p_activa));
+			nu.setP_reactiva(new Dictionary<double,double>(p_reactiva));
 			nu.setP_reactiva_gorro(p_reactiva_gorro);
 			return nu;
 		}

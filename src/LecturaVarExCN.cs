@@ -28,7 +28,10 @@ namespace Caja_negra
 				// whose root is empty makes this throw.
 				lector.ReadStartElement();//para "devices"
 
-				while(lector.Read())
+				// Reading an element leaves the reader on the node after it, so Read only moves on
+				// from a node that is not an element start; elements that no case reads are
+				// stepped into by their default.
+				while(lector.NodeType == XmlNodeType.Element || lector.Read())
 				{
 					if(lector.NodeType == XmlNodeType.Element)
 					{
@@ -71,6 +74,9 @@ namespace Caja_negra
 							XmlReader group = lector.ReadSubtree();
 							leer_datos_grupo(group,grupo);
 							break;
+						default:
+							lector.Read();
+							break;
 						}
 					}
 				}//while
@@ -103,7 +109,7 @@ namespace Caja_negra
 
 			lector.MoveToContent();
 			lector.ReadStartElement();
-			while(lector.Read())
+			while(lector.NodeType == XmlNodeType.Element || lector.Read())
 			{
 				if(lector.NodeType == XmlNodeType.Element)
 				{
@@ -255,6 +261,9 @@ namespace Caja_negra
 						grupo.setVFD0(lector.ReadElementContentAsBoolean());
 						break;
 					default:
+						// Drives are read below; any other name is stepped into.
+						if(!partes[0].Contains("O_") && !partes[0].Contains("B_"))
+							lector.Read();
 						break;
 					}//switch partes[0]
 
@@ -283,7 +292,7 @@ namespace Caja_negra
 					if(partes[0].Contains("B_"))
 					{
 						// ReadElementContentAsString advances the reader past the element, so the
-						// following Read skips to the next sibling.
+						// loop goes on from the next sibling.
 						String trafo = lector.ReadElementContentAsString();
 						partes2 = partes[0].Split(separator2);
 						foreach(AccionamientoCN accion in listaAcc)
@@ -320,7 +329,7 @@ namespace Caja_negra
 			String[] elementos = new String[0];
 			lector.MoveToContent();
 			lector.ReadStartElement();//trafo
-			while(lector.Read())
+			while(lector.NodeType == XmlNodeType.Element || lector.Read())
 			{
 				if(lector.NodeType == XmlNodeType.Element)
 				{
@@ -355,6 +364,9 @@ namespace Caja_negra
 					case "KT":
 						trafo.setK_cable_trafo(lector.ReadElementContentAsDouble());
 						break;
+					default:
+						lector.Read();
+						break;
 					}//switch
 				}//if LE||BE
 			}//while
@@ -367,7 +379,7 @@ namespace Caja_negra
 		{
 			lector.MoveToContent();
 			lector.ReadStartElement();//trafoMV
-			while(lector.Read())
+			while(lector.NodeType == XmlNodeType.Element || lector.Read())
 			{
 				if(lector.NodeType == XmlNodeType.Element)
 				{
@@ -399,6 +411,9 @@ namespace Caja_negra
 					case "UC.TMV-1":
 						unifilar.getTrafoMV().setUC(lector.ReadElementContentAsDouble());
 						break;
+					default:
+						lector.Read();
+						break;
 					}//switch
 				}//if LE||BE
 			}//while
@@ -408,7 +423,7 @@ namespace Caja_negra
 		{
 			lector.MoveToContent();
 			lector.ReadStartElement();//plant_data
-			while(lector.Read())
+			while(lector.NodeType == XmlNodeType.Element || lector.Read())
 			{
 				if(lector.NodeType == XmlNodeType.Element)
 				{
@@ -470,7 +485,9 @@ namespace Caja_negra
 					case "Years":
 						unifilar.setYears(lector.ReadElementContentAsInt());						
 						break;
-
+					default:
+						lector.Read();
+						break;
 					}//switch
 				}//if LE
 			}//while

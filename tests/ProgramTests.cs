@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Caja_negra.Tests
@@ -14,16 +15,16 @@ namespace Caja_negra.Tests
 			return Path.Combine(AppContext.BaseDirectory, "example", fichero);
 		}
 		/// <summary>
-		/// Starts the built program on a plan and the example plant, in a new working directory
-		/// under a dot-decimal culture, and returns that directory.
+		/// Starts the built program on a plan and a plant, in a new working directory under a
+		/// dot-decimal culture, and returns that directory.
 		/// </summary>
-		static string ejecutar(string fichero_plan)
+		static string ejecutar(string fichero_plan, string planta)
 		{
 			string dir = Directory.CreateTempSubdirectory("caja_negra").FullName;
 			ProcessStartInfo psi = new ProcessStartInfo("dotnet");
 			psi.ArgumentList.Add(typeof(Program).Assembly.Location);
 			psi.ArgumentList.Add(fichero_plan);
-			psi.ArgumentList.Add(ejemplo("plant.xml"));
+			psi.ArgumentList.Add(planta);
 			psi.ArgumentList.Add("True");
 			psi.WorkingDirectory = dir;
 			psi.Environment["LC_ALL"] = "en_US.UTF-8";
@@ -41,10 +42,19 @@ namespace Caja_negra.Tests
 			return Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(f => f).ToArray();
 		}
 
-		[Fact]
-		public void Evalua_el_plan_del_ejemplo_y_escribe_los_dos_ficheros()
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void Evalua_el_plan_del_ejemplo_y_escribe_los_dos_ficheros(bool sin_espacios)
 		{
-			string dir = ejecutar(ejemplo("plan.txt"));
+			string planta = ejemplo("plant.xml");
+			if (sin_espacios)
+			{
+				// The same plant with no whitespace between elements, as XML writers often give it.
+				planta = Path.Combine(AppContext.BaseDirectory, "plant_sin_espacios.xml");
+				File.WriteAllText(planta, Regex.Replace(File.ReadAllText(ejemplo("plant.xml")), @">\s+<", "><"));
+			}
+			string dir = ejecutar(ejemplo("plan.txt"), planta);
 
 			Assert.Equal(new[] { "consumption.dat", "objectives_constraints.dat" }, ficheros(dir));
 			double[] valores = File.ReadAllLines(Path.Combine(dir, "objectives_constraints.dat"))
@@ -71,7 +81,7 @@ namespace Caja_negra.Tests
 		[Fact]
 		public void Un_plan_que_no_existe_no_escribe_nada()
 		{
-			string dir = ejecutar(Path.Combine(Path.GetTempPath(), "no_existe_plan.txt"));
+			string dir = ejecutar(Path.Combine(Path.GetTempPath(), "no_existe_plan.txt"), ejemplo("plant.xml"));
 
 			Assert.Empty(ficheros(dir));
 			Directory.Delete(dir, true);

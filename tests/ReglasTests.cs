@@ -22,6 +22,17 @@ namespace Caja_negra.Tests
 		}
 
 		[Fact]
+		public void Un_clon_se_reinicia_sin_tocar_el_original()
+		{
+			AccionamientoCN original = new AccionamientoCN();
+			original.getP_activa()[1.0] = 30;
+			original.getP_reactiva()[1.0] = 40;
+			original.clone().inicializar();
+			Assert.Equal(30, original.getP_activa()[1.0]);
+			Assert.Equal(40, original.getP_reactiva()[1.0]);
+		}
+
+		[Fact]
 		public void El_precio_sigue_la_recta_de_minimos_cuadrados()
 		{
 			// Points (0,1), (1,3), (2,2): slope 0.5 and intercept 1.5, so 3.5 at 4.
