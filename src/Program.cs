@@ -6,8 +6,8 @@ namespace Caja_negra
 { public class Program
 {
 	/// <summary>
-	/// Expects three arguments in order: decision-variable file, data name, and a boolean string
-	/// for medium voltage; fewer than three throws.
+	/// Expects three arguments in order: decision-variable file, plant XML file, and a boolean
+	/// string that is True on the first call, when the XML is read; fewer than three throws.
 	/// </summary>
 	static void Main(string[] datos)
 	{
@@ -20,13 +20,13 @@ namespace Caja_negra
 		string nombre_datos = "";
 		string fichero_vars = "";
 		
-		bool is_MV=false;
+		bool primera=false;
 		
 		fichero_vars=datos[0];
 		nombre_datos=datos[1];
 		// Convert.ToBoolean accepts only "True" or "False" (any case); anything else throws
 		// FormatException.
-		is_MV=Convert.ToBoolean(datos[2]);
+		primera=Convert.ToBoolean(datos[2]);
 		
 
 		Console.WriteLine(datos[0]+" "+datos[1]+" "+datos[2]);
@@ -37,7 +37,7 @@ namespace Caja_negra
 		// all.
 		if (var_dec.Count!=0)
 		{
-			objetivos = calcula_f.generar_objetivos(var_dec,is_MV,nombre_datos);
+			objetivos = calcula_f.generar_objetivos(var_dec,primera,nombre_datos);
 			// Must run after generar_objetivos, which evaluates the plan these violations are
 			// measured on.
 			violaciones = calcula_f.generar_rest_var_continuas();
@@ -52,10 +52,8 @@ namespace Caja_negra
 		// input file.
 		string datos_salida = "./objectives_constraints.dat";
 		
-		string dato;
 		string valor = "";
 		string valorc = "";
-		string valorcc = "";
 		
 		StreamWriter fs = new StreamWriter(datos_salida,false);
 
@@ -77,7 +75,6 @@ namespace Caja_negra
 		}
 		
 		fs.Close();
-		return;
 	}
 	/// <summary>
 	/// Reads exactly 33 lines in a fixed order: 3 transformer compensations, then groups of 8
@@ -85,15 +82,11 @@ namespace Caja_negra
 	/// </summary>
 	static Dictionary<string,double> lectura_var_decision(string fichero)
 	{
-		int i=0;
 		int k=0;
 		
 		string dato="";
 		string valor = "";
-		string valorc = "";
 		string clave = "";
-		string[] split = new string[2];
-		string[] valores = new string[3];
 		
 		
 		Dictionary<string,double> var_dec = new Dictionary<string,double>();
