@@ -27,7 +27,7 @@ namespace Caja_negra
 			
 			double QGC=0.0;
 			
-			double prdt=0.0;
+			double S=0.0;
 			
 			
 			//Realiza los cálculos de P y Q
@@ -46,12 +46,10 @@ namespace Caja_negra
 					
 			Q=Math.Max(0,QGC);
 
-			prdt = Math.Sqrt(Math.Pow(P,2) + Math.Pow(Q,2));
+			S = Math.Sqrt(Math.Pow(P,2) + Math.Pow(Q,2));
 			// Cable loss uses apparent power squared, for example P 30 and Q 40 give S 50 and a
 			// loss of K_cable times 2500.
-			prdt = K_cable*Math.Pow(prdt,2);
-
-			P = P + prdt;
+			P = P + K_cable*Math.Pow(S,2);
 			
 			foreach(AccionamientoCN acc in lista_accionamientos)
 			{

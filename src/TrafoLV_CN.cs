@@ -24,7 +24,7 @@ namespace Caja_negra
 			double Q=0;
 			double S=0;
 			
-			double prdttf=0;
+			double factor_carga=0;
 			
 			double[] pots=new double[3];
 			
@@ -36,16 +36,14 @@ namespace Caja_negra
 			S=pots[2];
 			
 			// SN of zero gives an infinite or NaN loading; it must be set before calling.
-			prdttf = S/SN;
+			factor_carga = S/SN;
 			
-			P = P + W0 + WC*Math.Pow(prdttf,2);
-			Q = Q + UC*Math.Pow(prdttf,2);
+			P = P + W0 + WC*Math.Pow(factor_carga,2);
+			Q = Q + UC*Math.Pow(factor_carga,2);
 			
 			S = Math.Sqrt(Math.Pow(P,2) + Math.Pow(Q,2));
 			
-			prdttf=K_cable_trafo*Math.Pow(S,2);
-			
-			P += prdttf;
+			P += K_cable_trafo*Math.Pow(S,2);
 			
 			// Keyed by load level; later calls with the same level overwrite the stored values.
 			pot_activa[carga]=P;
@@ -58,7 +56,7 @@ namespace Caja_negra
 			
 			double S = 0.0;
 			
-			double prdtt=0.0;
+			double perdidas_cable=0.0;
 			
 			double[] pots=new double[3];
 			
@@ -90,9 +88,9 @@ namespace Caja_negra
 			
 			// Cable losses grow with S squared and are added to active power only, so S is
 			// recomputed afterwards.
-			prdtt=K_cable_barra*Math.Pow(S,2);
+			perdidas_cable=K_cable_barra*Math.Pow(S,2);
 			
-			P += prdtt;
+			P += perdidas_cable;
 
 			S = Math.Sqrt(Math.Pow(P,2) + Math.Pow(Q,2));
 			

@@ -18,7 +18,7 @@ namespace Caja_negra
 			double P=0;
 			double Q=0;
 			
-			double prdttf=0;
+			double factor_carga=0;
 			
 			double[] pots=new double[3];
 			
@@ -29,10 +29,10 @@ namespace Caja_negra
 			
 			double S=pots[2];
 			
-			prdttf = S/SN;
+			factor_carga = S/SN;
 			
-			P = P + W0 + WC*Math.Pow(prdttf,2);
-			Q = Q + UC*Math.Pow(prdttf,2);
+			P = P + W0 + WC*Math.Pow(factor_carga,2);
+			Q = Q + UC*Math.Pow(factor_carga,2);
 			
 			getP_activa()[carga]=P;
 			getP_reactiva()[carga]=Q;
@@ -43,9 +43,8 @@ namespace Caja_negra
 			double Q=0.0;
 			
 			double S = 0.0;
-			double SgorroN=0.0;
 			
-			double prdtt=0.0;
+			double perdidas_cable=0.0;
 			
 			double[] pots=new double[3];
 			
@@ -76,9 +75,9 @@ namespace Caja_negra
 			
 			S = Math.Sqrt(Math.Pow(P,2) + Math.Pow(Q,2));
 			
-			prdtt=K_cable_barra*Math.Pow(S,2);
+			perdidas_cable=K_cable_barra*Math.Pow(S,2);
 			
-			P += prdtt;
+			P += perdidas_cable;
 
 			S = Math.Sqrt(Math.Pow(P,2) + Math.Pow(Q,2));
 			
