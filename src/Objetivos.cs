@@ -80,7 +80,7 @@ namespace Caja_negra
 			if(primera)
 				unifilar = obtener_datos.leer_var_exogenas();
 			else
-				initializar();
+				inicializar();
 
 			asignar_var_dec(var_decision);
 			//calcular potencias
@@ -120,7 +120,7 @@ namespace Caja_negra
 			return valores;
 		}
 
-		private void initializar()
+		private void inicializar()
 		{
 			unifilar.inicializar();
 			unifilar.getTrafoMV().inicializar();
@@ -188,10 +188,9 @@ namespace Caja_negra
 		{
 			double TIR = 0.0;
 			double VAN = 0.0;
-			double TIRposible = -1.0;//por debajo de esta tir van positivo; PRDAREDUCIR?
-			double TIRimposible = 1.0;//por encima de esta tir van negativo;PRDAUMENTAR?
+			double TIRposible = -1.0;//por debajo de esta tir van positivo
+			double TIRimposible = 1.0;//por encima de esta tir van negativo
 			double TIRactual = 0.000;//tir=0.000
-			double coste = cost;
 			double ahorro_anual = e_savings * unifilar.getPrecio();
 			double años = unifilar.getYears();
 			double epsilon=0.00001;
@@ -203,7 +202,7 @@ namespace Caja_negra
 					TIRactual = (TIRposible+TIRimposible)/2.0;
 					// Avoids dividing by zero in the annuity factor at exactly 0.
 					if(TIRactual==0){ TIRactual=0.0001;}
-					VAN = -coste + ahorro_anual*(1-Math.Pow(1+TIRactual,-años))/TIRactual;
+					VAN = -cost + ahorro_anual*(1-Math.Pow(1+TIRactual,-años))/TIRactual;
 					if(VAN> 0.0)
 					{
 						TIRposible = TIRactual;
