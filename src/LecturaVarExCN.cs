@@ -103,9 +103,6 @@ namespace Caja_negra
 			// Only one AccionamientoCN is reused for every drive; each one is cloned into the
 			// list, so later edits to acc do not change entries already stored.
 			LinkedList<AccionamientoCN> listaAcc = new LinkedList<AccionamientoCN>();
-			LinkedList<AccionamientoCN> listaAcc_trafosLV = new LinkedList<AccionamientoCN>();
-			LinkedList<double> listaQactivas = new LinkedList<double>();
-			LinkedList<String> listaTrafosLV = new LinkedList<String>();
 
 			lector.MoveToContent();
 			lector.ReadStartElement();
@@ -123,7 +120,7 @@ namespace Caja_negra
 					switch(partes[0])
 					{
 					case "P00_50":
-						consumos_P00.setConsumo(0.5, lector.ReadElementContentAsDouble());;
+						consumos_P00.setConsumo(0.5, lector.ReadElementContentAsDouble());
 						break;
 					case "P00_60":
 						consumos_P00.setConsumo(0.6, lector.ReadElementContentAsDouble());
@@ -141,7 +138,7 @@ namespace Caja_negra
 						consumos_P00.setConsumo(1.0, lector.ReadElementContentAsDouble());
 						break;
 					case "P01_50":
-						consumos_P01.setConsumo(0.5, lector.ReadElementContentAsDouble());;
+						consumos_P01.setConsumo(0.5, lector.ReadElementContentAsDouble());
 						break;
 					case "P01_60":
 						consumos_P01.setConsumo(0.6, lector.ReadElementContentAsDouble());
@@ -159,7 +156,7 @@ namespace Caja_negra
 						consumos_P01.setConsumo(1.0, lector.ReadElementContentAsDouble());
 						break;
 					case "P10_50":
-						consumos_P10.setConsumo(0.5, lector.ReadElementContentAsDouble());;
+						consumos_P10.setConsumo(0.5, lector.ReadElementContentAsDouble());
 						break;
 					case "P10_60":
 						consumos_P10.setConsumo(0.6, lector.ReadElementContentAsDouble());
@@ -177,7 +174,7 @@ namespace Caja_negra
 						consumos_P10.setConsumo(1.0, lector.ReadElementContentAsDouble());
 						break;
 					case "P11_50":
-						consumos_P11.setConsumo(0.5, lector.ReadElementContentAsDouble());;
+						consumos_P11.setConsumo(0.5, lector.ReadElementContentAsDouble());
 						break;
 					case "P11_60":
 						consumos_P11.setConsumo(0.6, lector.ReadElementContentAsDouble());
@@ -195,7 +192,7 @@ namespace Caja_negra
 						consumos_P11.setConsumo(1.0, lector.ReadElementContentAsDouble());
 						break;
 					case "Q00_50":
-						consumos_Q00.setConsumo(0.5, lector.ReadElementContentAsDouble());;
+						consumos_Q00.setConsumo(0.5, lector.ReadElementContentAsDouble());
 						break;
 					case "Q00_60":
 						consumos_Q00.setConsumo(0.6, lector.ReadElementContentAsDouble());
@@ -213,7 +210,7 @@ namespace Caja_negra
 						consumos_Q00.setConsumo(1.0, lector.ReadElementContentAsDouble());
 						break;
 					case "Q10_50":
-						consumos_Q10.setConsumo(0.5, lector.ReadElementContentAsDouble());;
+						consumos_Q10.setConsumo(0.5, lector.ReadElementContentAsDouble());
 						break;
 					case "Q10_60":
 						consumos_Q10.setConsumo(0.6, lector.ReadElementContentAsDouble());
@@ -269,13 +266,12 @@ namespace Caja_negra
 
 
 					// Names containing "O_" hold a drive's working load, and the text after the
-					// first underscore is the drive name, e.g. "O_M3.x" gives drive "M3.x" split
-					// at '_' into "M3" only if the dot part was already removed, which it is.
+					// first underscore is the drive name, e.g. "O_M3.x" gives drive "M3".
 					if(partes[0].Contains("O_"))
 					{
 						acc.setCargaFunciona(lector.ReadElementContentAsDouble());
 						partes2 = partes[0].Split(separator2);
-						acc.setNombre(System.Convert.ToString(partes2[1]));
+						acc.setNombre(partes2[1]);
 
 						// Group name and voltage flag are set only before the first drive is
 						// added; later clones inherit them from the shared acc object.
@@ -297,7 +293,7 @@ namespace Caja_negra
 						partes2 = partes[0].Split(separator2);
 						foreach(AccionamientoCN accion in listaAcc)
 						{
-							if(accion.getNombre()==System.Convert.ToString(partes2[1]))
+							if(accion.getNombre()==partes2[1])
 							{
 								accion.setTrafoLV(trafo);
 								break;
