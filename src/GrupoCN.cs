@@ -150,7 +150,8 @@ namespace Caja_negra
 		public void setIsMV(bool isMediumVoltage)
 		{
 			isMV=isMediumVoltage;
-			// Propagates the flag so each drive prices with the matching table.
+			// Propagates the flag, which decides whether each drive feeds the MV bus or an LV
+			// transformer.
 			foreach(AccionamientoCN acc in lista_accionamientos)
 				acc.setIsMV(isMediumVoltage);
 		}
